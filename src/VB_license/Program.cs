@@ -31,8 +31,8 @@ namespace VB_license
         private static string executionCountOther = sett.ExecutionCountOther;
         private static string exeFragment;
         /// <summary>
-        /// Both counts start at zero on every run. Only AbrirSoftware and OfflineConfig assign
-        /// them.
+        /// OfflineConfig loads both counts from positions 160-162 of the strings read at startup.
+        /// AbrirSoftware sets them to 1.
         /// </summary>
         private static int valorExecution;
         private static string exeFragmentOther;
@@ -321,11 +321,17 @@ namespace VB_license
             }
             else
             {
+                exeFragment = executionCount.Substring(160, 3);
+                exeFragmentOther = executionCountOther.Substring(160, 3);
+                valorExecution = int.Parse(exeFragment);
+                valorExecutionOther = int.Parse(exeFragmentOther);
+
                 if (valorExecution > valorExecutionOther)
                 {
                     if (MessageBox.Show("Erro inesperado ao executar o aplicativo. \r\nFavor entrar em contato com o suporte.", "ZENDADOR Mensagem", MessageBoxButtons.OK, MessageBoxIcon.Error) == DialogResult.OK)
                     {
                         Application.Exit();
+                        return;
                     }
                 }
 

@@ -36,12 +36,13 @@ namespace VB_license.Tests
 
         /// <summary>
         /// Stores the execution counts (positions 160-162) and daily stamps as earlier runs leave
-        /// them, with equal offline-day strings, and sets Program's start-time fields to match.
+        /// them, with five offline days in both offline-day strings, and sets Program's start-time fields to match.
         /// </summary>
         public static void Arranjar(string contagem, string contagemOutra, string carimbo, string carimboOutro)
         {
             sett.ExecutionCount = sett.ExecutionCount.Substring(0, 160) + contagem + sett.ExecutionCount.Substring(163);
             sett.ExecutionCountOther = sett.ExecutionCount.Substring(0, 160) + contagemOutra + sett.ExecutionCount.Substring(163);
+            sett.DiasOffline = sett.DiasOffline.Substring(0, 9) + "005" + sett.DiasOffline.Substring(12);
             sett.DiasOfflineOther = sett.DiasOffline;
             sett.DailyCounter = carimbo;
             sett.DailyCounterOther = carimboOutro;
@@ -49,13 +50,11 @@ namespace VB_license.Tests
             Definir("executionCount", sett.ExecutionCount);
             Definir("executionCountOther", sett.ExecutionCountOther);
             Definir("permissaoOfflineCount", sett.DiasOffline);
-            Definir("valorExecution", 0);
-            Definir("valorExecutionOther", 0);
         }
 
         /// <summary>
-        /// Runs the action while a timer closes every form that opens meanwhile (a closed MessageBox answers
-        /// Cancel), and returns the texts of the message boxes in order.
+        /// Runs the action while a timer answers OK to every form that opens meanwhile, and returns
+        /// the texts of the message boxes in order.
         /// </summary>
         public static List<string> Responder(Action acao)
         {
@@ -71,7 +70,7 @@ namespace VB_license.Tests
                         {
                             mensagens.Add((string)textoMensagem.GetValue(form));
                         }
-                        form.Close();
+                        form.DialogResult = DialogResult.OK;
                     }
                 };
                 timer.Start();
