@@ -36,7 +36,8 @@ namespace VB_license.Tests
 
         /// <summary>
         /// Stores the execution counts (positions 160-162) and daily stamps as earlier runs leave
-        /// them, with five offline days in both offline-day strings, and sets Program's start-time fields to match.
+        /// them, with five offline days in both offline-day strings, and sets Program's start-time
+        /// fields to match.
         /// </summary>
         public static void Arranjar(string contagem, string contagemOutra, string carimbo, string carimboOutro)
         {
@@ -49,7 +50,6 @@ namespace VB_license.Tests
             sett.PathPrintLite = PrintApp;
             Definir("executionCount", sett.ExecutionCount);
             Definir("executionCountOther", sett.ExecutionCountOther);
-            Definir("permissaoOfflineCount", sett.DiasOffline);
         }
 
         /// <summary>
