@@ -231,7 +231,7 @@ namespace VB_license
             sett.DiasOfflineOther = diasOfflineAtualizados;
 
             // The invariant culture keeps the slashes whatever date separator the machine uses.
-            var experiationDateFormatted = resultadoValidacao.DataValidade.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
+            var expirationDateFormatted = resultadoValidacao.DataValidade.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
 
             string executionCountAnterior = sett.ExecutionCount;
 
@@ -246,10 +246,10 @@ namespace VB_license
 
             // The count goes into positions 160-162 as three digits, so 1 becomes "001". The
             // stored string needs at least 163 characters.
-            string ExecutionCountAtualizados = executionCountAnterior.Substring(0, 160) + valorExecution.ToString("D3") + executionCountAnterior.Substring(163);
+            string executionCountAtualizados = executionCountAnterior.Substring(0, 160) + valorExecution.ToString("D3") + executionCountAnterior.Substring(163);
 
-            sett.ExecutionCount = ExecutionCountAtualizados;
-            sett.ExecutionCountOther = ExecutionCountAtualizados;
+            sett.ExecutionCount = executionCountAtualizados;
+            sett.ExecutionCountOther = executionCountAtualizados;
 
             // Clearing both counters restarts the offline day window. The second offline run
             // stamps them again.
@@ -265,43 +265,43 @@ namespace VB_license
             SessionParameter session = new SessionParameter();
             session.keyLicense = License.MachineKey();
             session.Status = true;
-            new FrmSplash(experiationDateFormatted).ShowDialog();
+            new FrmSplash(expirationDateFormatted).ShowDialog();
 
             var parametroAppPrintLite = sett.ParameterAppConfig.ToString();
 
             // Fixed positions in the app parameter. The string needs at least 413 characters.
-            string codCliente01 = parametroAppPrintLite.Substring(46, 4);
-            string CodAplicativo02 = parametroAppPrintLite.Substring(60, 3);
+            string codCliente = parametroAppPrintLite.Substring(46, 4);
+            string codAplicativo = parametroAppPrintLite.Substring(60, 3);
             string chaveCript01 = parametroAppPrintLite.Substring(158, 4);
             string chaveCript02 = parametroAppPrintLite.Substring(295, 4);
             string chaveCript03 = parametroAppPrintLite.Substring(409, 4);
 
-            var pathPritLite = sett.PathPrintLite;
+            var pathPrintLite = sett.PathPrintLite;
 
             // Layout: client code, last three digits of the year, app code, month, key 1, day, key
             // 2, month, day, key 3, expiry dd/MM/yyyy, emergency days. "yyy" gives "2024" for
             // 2024, so Substring(1, 3) gives "024". Emergency days 5 becomes "05".
-            string connectString = codCliente01 + DateTime.Now.ToString("yyy").Substring(1, 3) + CodAplicativo02 +
+            string connectString = codCliente + DateTime.Now.ToString("yyy").Substring(1, 3) + codAplicativo +
 
                 DateTime.Now.ToString("MM") + chaveCript01 + DateTime.Now.ToString("dd") + chaveCript02 + DateTime.Now.ToString("MM") +
 
-                DateTime.Now.ToString("dd") + chaveCript03 + experiationDateFormatted + emergencyDaysValue.ToString("00");
+                DateTime.Now.ToString("dd") + chaveCript03 + expirationDateFormatted + emergencyDaysValue.ToString("00");
 
             try
             {
-                Process.Start(pathPritLite, connectString);
+                Process.Start(pathPrintLite, connectString);
             }
             catch
             {
                 // Any start failure lands here. An empty path gets its own message, and any other
                 // failure names the path.
-                if (string.IsNullOrEmpty(pathPritLite))
+                if (string.IsNullOrEmpty(pathPrintLite))
                 {
                     MessageBox.Show("Diretório do aplicativo não foi preenchido!", "ZENDADOR Mensagem", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }
 
-                MessageBox.Show("Não foi possível encontrar o aplicativo no diretório: \r\n" + pathPritLite, "ZENDADOR Mensagem", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show("Não foi possível encontrar o aplicativo no diretório: \r\n" + pathPrintLite, "ZENDADOR Mensagem", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 
@@ -444,33 +444,33 @@ namespace VB_license
 
             var parametroAppPrintLite = sett.ParameterAppConfig.ToString();
 
-            string codCliente01 = parametroAppPrintLite.Substring(46, 4);
-            string CodAplicativo02 = parametroAppPrintLite.Substring(60, 3);
+            string codCliente = parametroAppPrintLite.Substring(46, 4);
+            string codAplicativo = parametroAppPrintLite.Substring(60, 3);
             string chaveCript01 = parametroAppPrintLite.Substring(158, 4);
             string chaveCript02 = parametroAppPrintLite.Substring(295, 4);
             string chaveCript03 = parametroAppPrintLite.Substring(409, 4);
 
-            var pathPritLite = sett.PathPrintLite;
+            var pathPrintLite = sett.PathPrintLite;
 
             // Same code as the online launch, except the expiry field holds today's date and there
             // is no emergency-days suffix.
-            string connectString = codCliente01 + DateTime.Now.ToString("yyy").Substring(1, 3) + CodAplicativo02 + DateTime.Now.ToString("MM") + chaveCript01 +
+            string connectString = codCliente + DateTime.Now.ToString("yyy").Substring(1, 3) + codAplicativo + DateTime.Now.ToString("MM") + chaveCript01 +
 
                 DateTime.Now.ToString("dd") + chaveCript02 + DateTime.Now.ToString("MM") + DateTime.Now.ToString("dd") + chaveCript03 + DateTime.Now.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
 
             try
             {
-                Process.Start(pathPritLite, connectString);
+                Process.Start(pathPrintLite, connectString);
             }
             catch
             {
-                if (string.IsNullOrEmpty(pathPritLite))
+                if (string.IsNullOrEmpty(pathPrintLite))
                 {
                     MessageBox.Show("Diretório do aplicativo não foi preenchido!", "ZENDADOR Mensagem", MessageBoxButtons.OK, MessageBoxIcon.Question);
                     return;
                 }
 
-                MessageBox.Show("Não foi possível encontrar o aplicativo no diretório: \r\n" + pathPritLite, "ZENDADOR Mensagem", MessageBoxButtons.OK, MessageBoxIcon.Question);
+                MessageBox.Show("Não foi possível encontrar o aplicativo no diretório: \r\n" + pathPrintLite, "ZENDADOR Mensagem", MessageBoxButtons.OK, MessageBoxIcon.Question);
             }
         }
     }
