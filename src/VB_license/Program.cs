@@ -37,7 +37,6 @@ namespace VB_license
         private static int valorExecution;
         private static string exeFragmentOther;
         private static int valorExecutionOther;
-        private static string offlineFragment;
         private static int diasOffline;
         private static string permissaoOfflineCount = sett.DiasOffline;
         /// <summary>
@@ -267,7 +266,7 @@ namespace VB_license
             session.Status = true;
             new FrmSplash(expirationDateFormatted).ShowDialog();
 
-            var parametroAppPrintLite = sett.ParameterAppConfig.ToString();
+            var parametroAppPrintLite = sett.ParameterAppConfig;
 
             // Fixed positions in the app parameter. The string needs at least 413 characters.
             string codCliente = parametroAppPrintLite.Substring(46, 4);
@@ -442,7 +441,7 @@ namespace VB_license
                 return;
             }
 
-            var parametroAppPrintLite = sett.ParameterAppConfig.ToString();
+            var parametroAppPrintLite = sett.ParameterAppConfig;
 
             string codCliente = parametroAppPrintLite.Substring(46, 4);
             string codAplicativo = parametroAppPrintLite.Substring(60, 3);
