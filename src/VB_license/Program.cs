@@ -245,10 +245,10 @@ namespace VB_license
 
             // The count goes into positions 160-162 as three digits, so 1 becomes "001". The
             // stored string needs at least 163 characters.
-            string executionCountAtualizados = executionCountAnterior.Substring(0, 160) + valorExecution.ToString("D3") + executionCountAnterior.Substring(163);
+            string ExecutionCountAtualizados = executionCountAnterior.Substring(0, 160) + valorExecution.ToString("D3") + executionCountAnterior.Substring(163);
 
-            sett.ExecutionCount = executionCountAtualizados;
-            sett.ExecutionCountOther = executionCountAtualizados;
+            sett.ExecutionCount = ExecutionCountAtualizados;
+            sett.ExecutionCountOther = ExecutionCountAtualizados;
 
             // Clearing both counters restarts the offline day window. The second offline run
             // stamps them again.
